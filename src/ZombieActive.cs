@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class ZombieActive : MonoBehaviour {
+	
+	public GameObject[] ZombieActivation;
+	public bool isActivatedAllZombies;
+	// Use this for initialization
+	void Start () {
+		isActivatedAllZombies = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Despite the name, this counts objects still tagged Enemy. At three or fewer, every entry
+		// from index 5 on is activated, once.
+		int deadZombies =  GameObject.FindGameObjectsWithTag("Enemy").Length;
+		if (deadZombies <= 3 && !isActivatedAllZombies) {
+			for(int i=5;i<ZombieActivation.Length;i++) {
+				if(ZombieActivation[i])
+					ZombieActivation[i].SetActive(true);
+			}
+			isActivatedAllZombies = true;
+		}
+	}
+}
