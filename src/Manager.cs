@@ -127,13 +127,13 @@ public class Manager : MonoBehaviour {
 						dialogManager.LoadDialogScreen (2);
 					Ads();
 						GameObject.Find ("Hood Controller").SendMessage ("DisableHood");
-						// Unlocks the next level only when "Level Completed" is exactly one above
-						// "Level Number". Example: number 3 and completed 4 gives 5. Replaying
+						// Unlocks the next level only when "level_comp" is exactly one above
+						// "LevelNumber". Example: number 3 and completed 4 gives 5. Replaying
 						// level 2 with completed 4 changes nothing.
-						if (PlayerPrefs.GetInt ("Level Number") < PlayerPrefs.GetInt ("Level Completed")
-								&& (PlayerPrefs.GetInt ("Level Completed") - (PlayerPrefs.GetInt ("Level Number"))
+						if (PlayerPrefs.GetInt ("LevelNumber") < PlayerPrefs.GetInt ("level_comp")
+								&& (PlayerPrefs.GetInt ("level_comp") - (PlayerPrefs.GetInt ("LevelNumber"))
 										== 1)) {
-								PlayerPrefs.SetInt ("Level Completed", PlayerPrefs.GetInt ("Level Completed") + 1);
+								PlayerPrefs.SetInt ("level_comp", PlayerPrefs.GetInt ("level_comp") + 1);
 					
 						}
 						// This video ad comes in addition to the interstitial tried by Ads().
@@ -168,62 +168,62 @@ public class Manager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// "Level Number" 1 to 8 sets the target, time limit, intro delay and Levels[n-1]. Value 9
-	/// stores 1 but leaves target and time at 0 and activates no level object. Other values set
-	/// nothing.
+	/// "LevelNumber" 1 to 8 sets the target, time limit, intro delay and Levels[n-1]. Value 9
+	/// stores 1 and sets up level one. Other values set nothing.
 	/// </summary>
 	void SetLevels(){
-		if (PlayerPrefs.GetInt ("Level Number") == 1) {
+		if (PlayerPrefs.GetInt ("LevelNumber") == 1) {
 			targetZombies = 8;
 			gameTime = 90;
 			StartCoroutine(waitForAnimation(8f,"LevelOne"));
 			Levels[0].SetActive(true);
 			
-		} else if (PlayerPrefs.GetInt ("Level Number") == 2) {
+		} else if (PlayerPrefs.GetInt ("LevelNumber") == 2) {
 			targetZombies = 12;
 			gameTime = 120;
 			StartCoroutine(waitForAnimation(4.5f,"LevelTwo"));
 			Levels[1].SetActive(true);
 			
-		} else if (PlayerPrefs.GetInt ("Level Number") == 3) {
+		} else if (PlayerPrefs.GetInt ("LevelNumber") == 3) {
 			targetZombies = 16;
 			gameTime = 150;
 			StartCoroutine(waitForAnimation(8f,"LevelThree"));
 			Levels[2].SetActive(true);
 
-		} else if (PlayerPrefs.GetInt ("Level Number") == 4) {
+		} else if (PlayerPrefs.GetInt ("LevelNumber") == 4) {
 			targetZombies = 20;
 			gameTime = 180;
 			StartCoroutine(waitForAnimation(7.5f,"LevelFour"));
 			Levels[3].SetActive(true);
 			
-		} else if (PlayerPrefs.GetInt ("Level Number") == 5) {
+		} else if (PlayerPrefs.GetInt ("LevelNumber") == 5) {
 			targetZombies = 24;
 			gameTime = 180;
 			StartCoroutine(waitForAnimation(15f,"LevelFive"));
 			Levels[4].SetActive(true);
 
-		} else if (PlayerPrefs.GetInt ("Level Number") == 6) {
+		} else if (PlayerPrefs.GetInt ("LevelNumber") == 6) {
 			targetZombies = 28;
 			gameTime = 210;
 			StartCoroutine(waitForAnimation(10f,"LevelSix"));
 			Levels[5].SetActive(true);
 
-		} else if (PlayerPrefs.GetInt ("Level Number") == 7) {
+		} else if (PlayerPrefs.GetInt ("LevelNumber") == 7) {
 			targetZombies = 32;
 			gameTime = 240;
 			StartCoroutine(waitForAnimation(7.5f,"LevelSeven"));
 			Levels[6].SetActive(true);
 
-		} else if (PlayerPrefs.GetInt ("Level Number") == 8) {
+		} else if (PlayerPrefs.GetInt ("LevelNumber") == 8) {
 			targetZombies = 40;
 			gameTime = 180;
 			StartCoroutine(waitForAnimation(9.5f,"LevelEight"));
 			Levels[7].SetActive(true);
 		
-		}else if (PlayerPrefs.GetInt ("Level Number") == 9) {
-			PlayerPrefs.SetInt("Level Number",1);
-			StartCoroutine(waitForAnimation(8f,"LevelOne"));
+		}else if (PlayerPrefs.GetInt ("LevelNumber") == 9) {
+			PlayerPrefs.SetInt("LevelNumber",1);
+			SetLevels();
+			return;
 		}
 
 		// Max is taken from the starting health so the bar begins full.

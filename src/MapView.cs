@@ -116,8 +116,6 @@ public class MapView : MonoBehaviour {
 			// A level is unlocked when "level_N" equals 1. A missing key reads 0, which means
 			// locked.
 			if(PlayerPrefs.GetInt("level_"+cur_level) == 1){
-				// Needs a component with LoadNextLevel on this same object. Otherwise Unity logs
-				// an error because a receiver is required by default.
 				SendMessage("LoadNextLevel");
 			}
 			
@@ -212,6 +210,18 @@ public class MapView : MonoBehaviour {
 		
 	}
 	
+	/// <summary>
+	/// Shows Loading and loads the scene that Main_Menu's RETRY loads for cur_level.
+	/// </summary>
+	void LoadNextLevel(){
+		Loading.SetActive(true);
+		if(cur_level == 1 || cur_level == 2 || cur_level == 6 || cur_level == 8 || cur_level == 9){
+			Application.LoadLevel("lvelno_1");
+		}else{
+			Application.LoadLevel("lvelno_2");
+		}
+	}
+
 	bool IsMobile(){
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer){
 			return true;

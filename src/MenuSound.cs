@@ -147,13 +147,13 @@ public class MenuSound : MonoBehaviour {
 			if(is_Sound_On){
 				
 				is_Sound_On = false;
-				menuSound.texture = Sound_tex_on[0];
+				menuSound.texture = Sound_tex_off[0];
 				GetComponent<AudioSource>().PlayOneShot(click);
 				PlayerPrefs.SetInt("sound",0);
 			}
 			else{
 				is_Sound_On = true;
-				menuSound.texture = Sound_tex_off[0];
+				menuSound.texture = Sound_tex_on[0];
 				PlayerPrefs.SetInt("sound",1);
 			}
 		}
