@@ -98,7 +98,7 @@ public class ShooterTests : GameTest {
 		Assert.False(ui.MainMenu.activeSelf);
 		Assert.Equal("AdMob interstitial", Engine.ads.Last());
 		ui.BackToMenu("LevelSelection");
-		Assert.True(ui.MainMenu.activeSelf);
+		Assert.True(ui.MainMenu.activeSelf && !ui.LevelSelection.activeSelf);
 		Assert.Equal("Chartboost HomeScreen", Engine.ads.Last());
 		ui.ArmStore();
 		Assert.True(ui.GunStore.activeSelf);
@@ -202,6 +202,7 @@ public class ShooterTests : GameTest {
 		Assert.Matches(@"^01:2\d:\d\d$", m.time.text);
 		Kill(7);
 		Assert.Equal("7 / 8", m.target.text);
+		Assert.Equal("175", m.scorePointsText.text);
 		Assert.Equal(175, PlayerPrefs.GetInt("ScorePoints"));
 		Kill(1);
 		Assert.True(Scenes.Get("LevelComplete").activeSelf);
