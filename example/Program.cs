@@ -18,7 +18,7 @@ public static class Program {
 
 	static void Say(string line) { Console.WriteLine(line); }
 
-	/// <summary>The levels loaded and the ads shown since the last call.</summary>
+	/// <summary>The levels loaded since the last call.</summary>
 	static void Loaded() {
 		Say("  loaded: " + (Engine.loaded.Count > seen ? string.Join(", ", Engine.loaded.Skip(seen)) : "nothing"));
 		seen = Engine.loaded.Count;
@@ -37,7 +37,7 @@ public static class Program {
 		Say("  LevelNumber " + PlayerPrefs.GetInt("LevelNumber"));
 		Manager manager = Mission();
 		Say("kill zombies");
-		while (!Scenes.Get("LevelComplete").activeSelf && Engine.ads.Count < 100) {
+		for (int kills = 0; kills < 100 && !Scenes.Get("LevelComplete").activeSelf; kills++) {
 			Scenes.Get("Game Manager").SendMessage("CalculateDeadZombies", 1);
 			Engine.Step();
 			Say("  kills " + manager.target.text + ", score " + manager.scorePointsText.text);
