@@ -170,7 +170,6 @@ public class btnControls : MonoBehaviour {
 			if (GameObject.Find("PauseMenu") || GameObject.Find("GameOver") || GameObject.Find("LevelComplete")) {
 				return;
 			}
-			Click();
 			GameObject.Find("Game Manager").SendMessage("LoadMenu", 1);
 			Time.timeScale = 0;
 		}

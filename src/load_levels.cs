@@ -56,9 +56,9 @@ public class load_levels : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Hovering calls load directly, but load rechecks the lock, so a locked level does not start.
+	/// A click calls load directly, but load rechecks the lock, so a locked level does not start.
 	/// </summary>
-	void OnMouseEnter() {
+	void OnMouseUp() {
 		
 		
 		level_name = name;
