@@ -11,10 +11,10 @@ public class ZombieActive : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Despite the name, this counts objects still tagged Enemy. At three or fewer, every entry
-		// from index 5 on is activated, once.
-		int deadZombies =  GameObject.FindGameObjectsWithTag("Enemy").Length;
-		if (deadZombies <= 3 && !isActivatedAllZombies) {
+		// Counts objects still tagged Enemy. At three or fewer, every entry from index 5 on is
+		// activated, once.
+		int remainingZombies =  GameObject.FindGameObjectsWithTag("Enemy").Length;
+		if (remainingZombies <= 3 && !isActivatedAllZombies) {
 			for(int i=5;i<ZombieActivation.Length;i++) {
 				if(ZombieActivation[i])
 					ZombieActivation[i].SetActive(true);
