@@ -17,7 +17,7 @@ public class Timer : MonoBehaviour {
 	public GUITexture pause,hit;
 	public static float gameTime;
 	private float totaltime;
-	public static float remaintime;
+	public static float elapsedtime;
 	private static float best;
 	private static float current;
 	public GUIText time,lvlhint,target;
@@ -190,8 +190,7 @@ public class Timer : MonoBehaviour {
 				int minutes = Mathf.FloorToInt(gameTime/ 60F);
 		    	int seconds = Mathf.FloorToInt(gameTime- minutes * 60);
 		    	gameTime -= Time.deltaTime;
-				// remaintime is the elapsed time, not the time left.
-				remaintime = totaltime - gameTime;
+				elapsedtime = totaltime - gameTime;
 				
 				text = string.Format("{00:00}:{01:00}", minutes, seconds);
 				time.text = string.Empty + text;
