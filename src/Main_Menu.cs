@@ -33,12 +33,10 @@ public class Main_Menu : MonoBehaviour {
 
 		if(Input.touchCount > 0){
 			
-			Touch [] touches = Input.touches;
-			
-			foreach(Touch activeTouch in touches){
+			foreach(Touch activeTouch in Input.touches){
 				
 				// A press only highlights the button and clicks. The action runs on release.
-				if(activeTouch.phase == TouchPhase.Began && replay.HitTest((Vector3)activeTouch.position)){
+				if(activeTouch.phase == TouchPhase.Began && replay.HitTest(activeTouch.position)){
 					replay.texture=replay_tex[1];
 
 					if(MenuSound.is_Sound_On){
@@ -54,7 +52,7 @@ public class Main_Menu : MonoBehaviour {
 				if(activeTouch.phase == TouchPhase.Ended){
 					replay.texture=replay_tex[0];
 					
-					if(replay.HitTest((Vector3)activeTouch.position)){
+					if(replay.HitTest(activeTouch.position)){
 						OnActionUp();
 					}
 					

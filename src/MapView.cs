@@ -60,7 +60,7 @@ public class MapView : MonoBehaviour {
 		foreach(Touch activeTouch in Input.touches){
 			
 			// A press only clicks. The level opens on a release inside the button.
-			if(activeTouch.phase == TouchPhase.Began && level.HitTest((Vector3)activeTouch.position)){
+			if(activeTouch.phase == TouchPhase.Began && level.HitTest(activeTouch.position)){
 				if(MenuSound.is_Sound_On){
 					
 					GetComponent<AudioSource>().PlayOneShot(click);
@@ -72,7 +72,7 @@ public class MapView : MonoBehaviour {
 			
 			if(activeTouch.phase == TouchPhase.Ended){
 				
-				if(level.HitTest((Vector3)activeTouch.position)){
+				if(level.HitTest(activeTouch.position)){
 					OnActionUp();
 					
 				}

@@ -55,9 +55,7 @@ public class MenuSound : MonoBehaviour {
 
 		if(Input.touchCount > 0){
 			
-			Touch [] touches = Input.touches;
-			
-			foreach(Touch activeTouch in touches){
+			foreach(Touch activeTouch in Input.touches){
 
 				// The toggle fires when the touch begins, not on release.
 				if(activeTouch.phase == TouchPhase.Began && menuSound.HitTest(activeTouch.position)){

@@ -7,8 +7,7 @@ public class SoundControl : MonoBehaviour {
 
 		// A missing "Sound" key also reads 0 and stops playback.
 		if(PlayerPrefs.GetInt("Sound") == 0){
-			AudioSource newSound = GetComponent<AudioSource>();
-			newSound.GetComponent<AudioSource>().Stop();
+			GetComponent<AudioSource>().Stop();
 		}
 	}
 	

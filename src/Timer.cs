@@ -270,7 +270,7 @@ public class Timer : MonoBehaviour {
 	void Gameover()
 	{
 		pause.enabled = false;
-		GameObject b = new GameObject ("InterstitialAds");
+		new GameObject ("InterstitialAds");
 		
 		gameover.SetActiveRecursively (true);
 		
@@ -287,7 +287,7 @@ public class Timer : MonoBehaviour {
 		
 		// current holds the elapsed seconds for this run.
 		current = totaltime - gameTime;
-		GameObject b = new GameObject ("InterstitialAds");
+		new GameObject ("InterstitialAds");
 		
 		
 	}

@@ -32,7 +32,7 @@ public class spwan : MonoBehaviour {
 		int randomindx = Random.Range(0,enemies.Length);
 		GameObject tempZ = Instantiate(enemies[randomindx] , transform.position, transform.rotation) as GameObject;
 		// The Enemy tag is what the enemy counters search for.
-		tempZ.gameObject.tag = "Enemy";
+		tempZ.tag = "Enemy";
 		}
 		isSpawn = false;
 		
