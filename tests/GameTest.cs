@@ -22,7 +22,7 @@ public abstract class GameTest {
 		Engine.Step();
 	}
 
-	/// <summary>One frame with a touch of that phase in the middle of the texture.</summary>
+	/// <summary>One frame with a touch of that phase just inside the texture's corner.</summary>
 	protected static void Touch(TouchPhase phase, GUITexture at) {
 		Engine.touches = new[] { new UnityEngine.Touch { phase = phase, position = new Vector2(at.pixelInset.x + 1, at.pixelInset.y + 1) } };
 		Engine.Step();
